@@ -1,0 +1,176 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Shell;
+using System.Windows.Threading;
+
+using DalteMex.DataTypes;
+using DalteMex.LoaderAppLayer;
+using DalteMex.LoaderUICommon;
+using DalteMex.LoaderUICommon.Dialogs;
+using App.Singletons;
+
+namespace DalteMex.LoaderUI
+{
+    /// <summary>
+    /// Interaction logic for UserControlStartup.xaml
+    /// </summary>
+    public partial class UserControlStartup : UserControl
+    {
+        private enum StartupState
+        {
+            Idle,
+            Active
+        }
+
+        internal delegate void DeviceSelectedCallback();
+        internal event DeviceSelectedCallback deviceSelected;
+
+        private StartupState state;
+        private AppSettingsProvider settings;
+        private RegistrationData sd;
+        private WindowRebootingPleaseWait windowRebootingDialog;
+        /// <summary>
+        /// This field is static, so one disconnected-notice window is shared by every instance. It
+        /// is reused while set and cleared only by CloseDeviceDisconnectedWarning.
+        /// </summary>
+        private static WindowSmartProDisconnected windowDeviceDisconnected = null;
+
+        public UserControlStartup()
+        {
+            settings = AppSettingsProvider.Default;
+
+            InitializeComponent();
+
+            // The progress element exists only after InitializeComponent.
+            progress.Visibility = Visibility.Hidden;
+        }
+
+        private void Button_Select_AD100Classic(object sender, RoutedEventArgs e)
+        {
+            Window_Select(AppPaths.PARAM_DATA_TARGET_NORMAL + AppPaths.PARAM_OPERATION_IDLE);
+        }
+
+        private void Button_Select_AD100Pro(object sender, RoutedEventArgs e)
+        {
+            Window_Select(AppPaths.PARAM_DATA_TARGET_PRO + AppPaths.PARAM_OPERATION_IDLE);
+        }
+
+        private void Button_Select_SmartPro(object sender, RoutedEventArgs e)
+        {
+            Window_Select(AppPaths.PARAM_DATA_TARGET_SPICEWORK + AppPaths.PARAM_OPERATION_IDLE);
+        }
+
+        private void BeginShowRebootingDialog(bool show)
+        {
+            Action action = new Action(ShowRebootingDialog);
+            // BeginInvoke is used because ShowRebootingDialog blocks in ShowDialog. The caller
+            // returns at once instead of waiting for the dialog to close.
+            Dispatcher.BeginInvoke(action);
+        }
+
+        private void BeginCloseRebootingDialog()
+        {
+            Dispatcher.BeginInvoke(new Action(CloseRebootingDialog));
+        }
+
+        private void ShowDeviceDisconnectedWarning()
+        {
+            Dispatcher.Invoke(new Action(ShowDeviceDisconnectedWindow));
+        }
+
+        private void CloseDeviceDisconnectedWarning()
+        {
+            // A window from ShowDeviceDisconnectedWindow must exist, since the field is used
+            // without a null check. Clearing it makes the next show build a new window.
+            Dispatcher.Invoke((Action)delegate()
+            {
+                windowDeviceDisconnected.Close();
+                windowDeviceDisconnected = null;
+            });
+        }
+
+        private void ShowRebootingDialog()
+        {
+            windowRebootingDialog = new WindowRebootingPleaseWait();
+            windowRebootingDialog.Owner = Window.GetWindow(this);
+            bool? res = windowRebootingDialog.ShowDialog();
+        }
+
+        private void CloseRebootingDialog()
+        {
+            // Nothing happens if the dialog was never shown.
+            if (windowRebootingDialog != null)
+            {
+                windowRebootingDialog.Close();
+            }
+        }
+
+        private void ShowDeviceDisconnectedWindow()
+        {
+            if (windowDeviceDisconnected == null)
+            {
+                windowDeviceDisconnected = new WindowSmartProDisconnected();
+            }
+            windowDeviceDisconnected.Owner = Window.GetWindow(this);
+            // Show is modeless, so this returns immediately. Owner is reassigned on every call.
+            windowDeviceDisconnected.Show();
+        }
+
+        /// <summary>
+        /// Internal method to sync the UI with the control state
+        /// </summary>
+        /// <param name="state">the control state</param>
+        private void ChangeState(StartupState state)
+        {
+            // This needs a host window with a TaskbarItemInfo, as WindowMain declares; otherwise
+            // this throws NullReferenceException. Mouse.OverrideCursor affects the whole
+            // application.
+            this.state = state;
+
+            switch (this.state)
+            {
+            case StartupState.Idle:
+                {
+                    rootPanel.IsEnabled = true;
+                    progress.Visibility = Visibility.Visible;
+                    Mouse.OverrideCursor = Cursors.Wait;
+                    Window.GetWindow(this).TaskbarItemInfo.ProgressState =
+                        TaskbarItemProgressState.Normal;
+                    Window.GetWindow(this).TaskbarItemInfo.ProgressValue = 0.0;
+
+                    break;
+                }
+            case StartupState.Active:
+                {
+                    rootPanel.IsEnabled = false;
+                    progress.Visibility = Visibility.Hidden;
+                    Mouse.OverrideCursor = null;
+                    Window.GetWindow(this).TaskbarItemInfo.ProgressState =
+                        TaskbarItemProgressState.Indeterminate;
+                    break;
+                }
+            }
+        }
+
+        private void RaiseDeviceSelectedEvent()
+        {
+            // This is null when nothing has subscribed.
+            if (deviceSelected != null)
+            {
+                deviceSelected();
+            }
+        }
+
+        internal void SetProgressVisible(bool visible)
+        {
+            // Invoke blocks until the change is applied, so this can be called from non-UI
+            // threads.
+            Dispatcher.Invoke((Action)delegate()
+            {
+                progress.Visibility = visible ? Visibility.Visible : Visibility.Hidden;
+            });
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using DalteMex.Utilities.DataConversion;
+using DalteMex.SmartProUSBDriver.FileOP;
+
+namespace DalteMex.SmartProUSBDriver
+{
+}

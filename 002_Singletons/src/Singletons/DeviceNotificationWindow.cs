@@ -1,0 +1,79 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Control whose window handle receives device broadcasts for the monitor. Messages arrive on
+    /// the thread that created the handle, and only while that thread pumps messages.
+    /// </summary>
+    internal sealed class DeviceNotificationWindow : Control
+    {
+        private EventHandler<DeviceChangeEventArgs> deviceChanged;
+
+        /// <summary>
+        /// Lock-free subscribe. It retries the compare-exchange until no other thread changed the
+        /// list between the read and the swap.
+        /// </summary>
+        public void AddDeviceChangedHandler(EventHandler<DeviceChangeEventArgs> handler)
+        {
+            EventHandler<DeviceChangeEventArgs> value = this.deviceChanged;
+            EventHandler<DeviceChangeEventArgs> value2;
+            do
+            {
+                value2 = value;
+                EventHandler<DeviceChangeEventArgs> value3 = (EventHandler<DeviceChangeEventArgs>)Delegate.Combine(value2, handler);
+                value = Interlocked.CompareExchange<EventHandler<DeviceChangeEventArgs>>(ref this.deviceChanged, value3, value2);
+            }
+            while ((object)value != (object)value2);
+        }
+
+        /// <summary>
+        /// Same retry loop for removal. Removing a handler that was never added leaves the list
+        /// unchanged.
+        /// </summary>
+        public void RemoveDeviceChangedHandler(EventHandler<DeviceChangeEventArgs> handler)
+        {
+            EventHandler<DeviceChangeEventArgs> value = this.deviceChanged;
+            EventHandler<DeviceChangeEventArgs> value2;
+            do
+            {
+                value2 = value;
+                EventHandler<DeviceChangeEventArgs> value3 = (EventHandler<DeviceChangeEventArgs>)Delegate.Remove(value2, handler);
+                value = Interlocked.CompareExchange<EventHandler<DeviceChangeEventArgs>>(ref this.deviceChanged, value3, value2);
+            }
+            while ((object)value != (object)value2);
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == 0x219)
+            {
+                int num;
+                string text;
+                IntPtr param = m.WParam;
+                num = param.ToInt32();
+                if (num == 0 || num == 7)
+                {
+                    if (Marshal.ReadInt32(m.LParam, 4) == 0)
+                    {
+                        param = m.LParam;
+                        // The name starts 4 bytes into lParam and is read in the platform's
+                        // default character set.
+                        text = Marshal.PtrToStringAuto(new IntPtr(param.ToInt64() + 4));
+                        // Handlers run synchronously inside WndProc on the window's thread.
+                        if (this.deviceChanged != null)
+                        {
+                            // Only wParam 0 counts as an arrival; wParam 7 gives IsAttach false.
+                            this.deviceChanged(this, new DeviceChangeEventArgs(text, num == 0));
+                        }
+                    }
+                }
+            }
+            // Every message, handled or not, still reaches the base window procedure.
+            base.WndProc(ref m);
+        }
+    }
+}
