@@ -35,7 +35,7 @@ namespace Singletons
 
         /// <summary>
         /// Created by the notification window from a broadcast. isAttach is true only when that
-        /// message's wParam was 0. The device reference always starts null.
+        /// message's wParam was DBT_DEVICEARRIVAL. The device reference always starts null.
         /// </summary>
         public DeviceChangeEventArgs(string deviceName, bool isAttach)
         {

@@ -47,27 +47,35 @@ namespace Singletons
             while ((object)value != (object)value2);
         }
 
+        private const int WmDeviceChange = 0x219;
+        private const int DbtDeviceArrival = 0x8000;
+        private const int DbtDeviceRemoveComplete = 0x8004;
+        private const int DbtDevtypDeviceInterface = 5;
+        private const int DeviceTypeOffset = 4;
+        private const int NameOffset = 28;
+
         protected override void WndProc(ref Message m)
         {
-            if (m.Msg == 0x219)
+            if (m.Msg == DeviceNotificationWindow.WmDeviceChange)
             {
                 int num;
                 string text;
                 IntPtr param = m.WParam;
                 num = param.ToInt32();
-                if (num == 0 || num == 7)
+                if (num == DeviceNotificationWindow.DbtDeviceArrival || num == DeviceNotificationWindow.DbtDeviceRemoveComplete)
                 {
-                    if (Marshal.ReadInt32(m.LParam, 4) == 0)
+                    if (Marshal.ReadInt32(m.LParam, DeviceNotificationWindow.DeviceTypeOffset) == DeviceNotificationWindow.DbtDevtypDeviceInterface)
                     {
                         param = m.LParam;
-                        // The name starts 4 bytes into lParam and is read in the platform's
-                        // default character set.
-                        text = Marshal.PtrToStringAuto(new IntPtr(param.ToInt64() + 4));
+                        // The name is dbcc_name, 28 bytes into lParam, and is read in the
+                        // platform's default character set.
+                        text = Marshal.PtrToStringAuto(new IntPtr(param.ToInt64() + DeviceNotificationWindow.NameOffset));
                         // Handlers run synchronously inside WndProc on the window's thread.
                         if (this.deviceChanged != null)
                         {
-                            // Only wParam 0 counts as an arrival; wParam 7 gives IsAttach false.
-                            this.deviceChanged(this, new DeviceChangeEventArgs(text, num == 0));
+                            // DBT_DEVICEARRIVAL is an arrival; DBT_DEVICEREMOVECOMPLETE gives
+                            // IsAttach false.
+                            this.deviceChanged(this, new DeviceChangeEventArgs(text, num == DeviceNotificationWindow.DbtDeviceArrival));
                         }
                     }
                 }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 
 namespace Singletons
@@ -25,6 +26,15 @@ namespace Singletons
             ResourceDecryptor.firstStream = InstanceHolder48.Create(0);
             ResourceDecryptor.secondStream = InstanceHolder48.Create(0);
             ResourceDecryptor.lockObject = InstanceHolder34.Create();
+        }
+
+        /// <summary>
+        /// The driver's encrypted resource is not part of this source, so there is nothing to
+        /// decrypt: this always throws.
+        /// </summary>
+        internal static byte[] Decrypt(long key, Stream stream)
+        {
+            throw new NotSupportedException("The driver's encrypted resource is not included.");
         }
     }
 }

@@ -25,5 +25,13 @@ namespace Singletons
                 ResourceKeyLoader.resourceKeyBytes = ResourceDecryptor.Decrypt(97L, stream);
             }
         }
+
+        /// <summary>
+        /// The 32-bit value stored at that byte offset of the loaded bytes.
+        /// </summary>
+        internal static int GetValue(int offset)
+        {
+            return BitConverter.ToInt32(ResourceKeyLoader.resourceKeyBytes, offset);
+        }
     }
 }

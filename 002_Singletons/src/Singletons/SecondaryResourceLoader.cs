@@ -23,5 +23,14 @@ namespace Singletons
                 SecondaryResourceLoader.secondaryResourceBytes = ResourceDecryptor.Decrypt(97L, stream);
             }
         }
+
+        /// <summary>
+        /// The UTF-8 text that starts at that index of the loaded bytes and ends at the next zero.
+        /// </summary>
+        internal static string GetString(int index)
+        {
+            int end = Array.IndexOf(SecondaryResourceLoader.secondaryResourceBytes, (byte)0, index);
+            return Encoding.UTF8.GetString(SecondaryResourceLoader.secondaryResourceBytes, index, end - index);
+        }
     }
 }

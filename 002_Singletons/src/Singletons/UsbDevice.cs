@@ -47,6 +47,23 @@ namespace Singletons
             return this.deviceHandle;
         }
 
+        /// <summary>
+        /// Reads a one-byte pipe policy, such as a switch, on the device handle.
+        /// </summary>
+        internal bool GetPipePolicy(int pipeId, WinUsbApi.PipePolicyType policyType)
+        {
+            byte value;
+            uint valueLength = 1;
+            WinUsbApi.GetPipePolicy(this.GetDeviceHandle(), (byte)pipeId, (uint)policyType, ref valueLength, out value);
+            return value != 0;
+        }
+
+        internal void SetPipePolicy(int pipeId, WinUsbApi.PipePolicyType policyType, bool enabled)
+        {
+            byte value = enabled ? (byte)1 : (byte)0;
+            WinUsbApi.SetPipePolicy(this.GetDeviceHandle(), (byte)pipeId, (uint)policyType, 1, ref value);
+        }
+
         public string GetDevicePath()
         {
             return this.devicePath;

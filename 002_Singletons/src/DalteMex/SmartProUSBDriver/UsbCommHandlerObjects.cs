@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using DalteMex.Utilities.DataConversion;
 using Microsoft.Win32.SafeHandles;
 using DalteMex.Utilities;
 

@@ -1,4 +1,3 @@
-using DalteMex.Utilities.DataConversion;
 using DalteMex.SmartProUSBDriver.FileOP;
 
 namespace DalteMex.SmartProUSBDriver

@@ -1,5 +1,3 @@
-using DalteMex.Utilities.DataConversion;
-
 namespace DalteMex.SmartProUSBDriver.FileOP
 {
     // Summary:
