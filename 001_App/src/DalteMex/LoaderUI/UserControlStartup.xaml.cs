@@ -10,6 +10,7 @@ using DalteMex.LoaderAppLayer;
 using DalteMex.LoaderUICommon;
 using DalteMex.LoaderUICommon.Dialogs;
 using App.Singletons;
+using Singletons;
 
 namespace DalteMex.LoaderUI
 {
@@ -31,6 +32,7 @@ namespace DalteMex.LoaderUI
         private AppSettingsProvider settings;
         private RegistrationData sd;
         private WindowRebootingPleaseWait windowRebootingDialog;
+        private UsbDeviceMonitor deviceMonitor;
         /// <summary>
         /// This field is static, so one disconnected-notice window is shared by every instance. It
         /// is reused while set and cleared only by CloseDeviceDisconnectedWarning.
@@ -45,6 +47,43 @@ namespace DalteMex.LoaderUI
 
             // The progress element exists only after InitializeComponent.
             progress.Visibility = Visibility.Hidden;
+        }
+
+        private void Window_Select(string appParam)
+        {
+            ChangeState(StartupState.Active);
+            sd = BootloaderData.RegData;
+            sd.AppParam = appParam;
+            RaiseDeviceSelectedEvent();
+            ChangeState(StartupState.Idle);
+        }
+
+        /// <summary>
+        /// The device is watched while the control is loaded: its removal shows the disconnected
+        /// warning, and its return closes a warning that is up.
+        /// </summary>
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            deviceMonitor = new UsbDeviceMonitor(UsbCommunication.DeviceInterfaceGuid);
+            deviceMonitor.AddDeviceChangedHandler(new EventHandler<DeviceChangeEventArgs>(DeviceMonitor_DeviceChanged));
+        }
+
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e)
+        {
+            deviceMonitor.Dispose();
+            deviceMonitor = null;
+        }
+
+        private void DeviceMonitor_DeviceChanged(object sender, DeviceChangeEventArgs e)
+        {
+            if (!e.IsAttach)
+            {
+                ShowDeviceDisconnectedWarning();
+            }
+            else if (windowDeviceDisconnected != null)
+            {
+                CloseDeviceDisconnectedWarning();
+            }
         }
 
         private void Button_Select_AD100Classic(object sender, RoutedEventArgs e)
