@@ -48,7 +48,11 @@ namespace DalteMex.LoaderUICommon.Dialogs
             {
                 answered = false;
             }
-            DialogResult = answered;
+            // Closed by the user while waiting: there is no dialog left to answer.
+            if (IsVisible)
+            {
+                DialogResult = answered;
+            }
         }
     }
 }
