@@ -53,7 +53,8 @@ namespace Stubs
         }
 
         /// <summary>
-        /// Sends one WM_DEVICECHANGE, with any wParam and device type, to the class's windows.
+        /// Sends one WM_DEVICECHANGE, with any wParam and device type, to the class's windows. A null
+        /// path sends no broadcast structure, a zero lParam, as Windows does for DBT_DEVNODES_CHANGED.
         /// </summary>
         internal static void Broadcast(Guid classGuid, int wParam, int deviceType, string path)
         {
@@ -68,7 +69,7 @@ namespace Stubs
             foreach (IntPtr window in RegisteredWindows(classGuid))
             {
                 Control control = Control.FromHandle(window);
-                object[] arguments = { Message.Create(window, WmDeviceChange, new IntPtr(wParam), broadcast) };
+                object[] arguments = { Message.Create(window, WmDeviceChange, new IntPtr(wParam), path == null ? IntPtr.Zero : broadcast) };
                 control.Invoke(new MethodInvoker(delegate { WndProc.Invoke(control, arguments); }));
             }
             Marshal.FreeHGlobal(broadcast);

@@ -54,7 +54,9 @@ namespace Singletons.Tests
         {
             using (UsbDeviceMonitor monitor = this.StartMonitor())
             {
-                // DBT_DEVNODES_CHANGED, then an arrival of a port rather than a device interface.
+                // DBT_DEVNODES_CHANGED, with and without a structure, then an arrival of a port
+                // rather than a device interface.
+                UsbHost.Broadcast(this.classGuid, 0x0007, UsbHost.DeviceTypeInterface, null);
                 UsbHost.Broadcast(this.classGuid, 0x0007, UsbHost.DeviceTypeInterface, "COM3");
                 UsbHost.Broadcast(this.classGuid, UsbHost.DeviceArrival, 3, "COM3");
                 Assert.Empty(this.changes);

@@ -70,12 +70,14 @@ namespace Singletons
                         // The name is dbcc_name, 28 bytes into lParam, and is read in the
                         // platform's default character set.
                         text = Marshal.PtrToStringAuto(new IntPtr(param.ToInt64() + DeviceNotificationWindow.NameOffset));
-                        // Handlers run synchronously inside WndProc on the window's thread.
-                        if (this.deviceChanged != null)
+                        // Handlers run synchronously inside WndProc on the window's thread. The
+                        // list is read once, so a handler removed meanwhile leaves no null call.
+                        EventHandler<DeviceChangeEventArgs> handler = this.deviceChanged;
+                        if (handler != null)
                         {
                             // DBT_DEVICEARRIVAL is an arrival; DBT_DEVICEREMOVECOMPLETE gives
                             // IsAttach false.
-                            this.deviceChanged(this, new DeviceChangeEventArgs(text, num == DeviceNotificationWindow.DbtDeviceArrival));
+                            handler(this, new DeviceChangeEventArgs(text, num == DeviceNotificationWindow.DbtDeviceArrival));
                         }
                     }
                 }

@@ -86,7 +86,7 @@ namespace Singletons
         /// </summary>
         public bool GetReadEnabled()
         {
-            if (!this.CanEPWrite)
+            if (!this.CanEPRead)
             {
                 throw new NotSupportedException();
             }
@@ -95,7 +95,7 @@ namespace Singletons
 
         public void SetReadEnabled(bool enabled)
         {
-            if (!this.CanEPWrite)
+            if (!this.CanEPRead)
             {
                 throw new NotSupportedException();
             }
@@ -104,7 +104,7 @@ namespace Singletons
 
         public bool GetWriteEnabled()
         {
-            if (!this.CanEPRead)
+            if (!this.CanEPWrite)
             {
                 throw new NotSupportedException();
             }
@@ -115,7 +115,7 @@ namespace Singletons
 
         public void SetWriteEnabled(bool enabled)
         {
-            if (!this.CanEPRead)
+            if (!this.CanEPWrite)
             {
                 throw new NotSupportedException();
             }
@@ -243,18 +243,25 @@ namespace Singletons
                 throw new ArgumentException();
             }
             // Pinned so the native read can fill the array without the GC moving it. It is freed
-            // right after the call, whether or not the call succeeded.
+            // right after the call, whether or not the call succeeded or GetDeviceHandle threw.
             GCHandle handle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
             uint bytesRead;
             bool success;
-            IntPtr address = handle.AddrOfPinnedObject();
-            // Address of buffer[offset]. For example, offset 8 on an array pinned at 0x1000 points
-            // the read at 0x1008.
-            address = new IntPtr(address.ToInt64() + offset);
-            success = WinUsbApi.ReadPipe(this.device.GetDeviceHandle(), (byte)(this.pipeId | ResourceKeyLoader.GetValue(300)), address, (uint)count, out bytesRead, IntPtr.Zero);
-            // Captured straight after ReadPipe so that it reflects that call.
-            int lastError = Marshal.GetLastWin32Error();
-            handle.Free();
+            int lastError;
+            try
+            {
+                IntPtr address = handle.AddrOfPinnedObject();
+                // Address of buffer[offset]. For example, offset 8 on an array pinned at 0x1000
+                // points the read at 0x1008.
+                address = new IntPtr(address.ToInt64() + offset);
+                success = WinUsbApi.ReadPipe(this.device.GetDeviceHandle(), (byte)(this.pipeId | ResourceKeyLoader.GetValue(300)), address, (uint)count, out bytesRead, IntPtr.Zero);
+                // Captured straight after ReadPipe so that it reflects that call.
+                lastError = Marshal.GetLastWin32Error();
+            }
+            finally
+            {
+                handle.Free();
+            }
             // A failed call that carries the one matching error code falls through and returns
             // bytesRead.
             if (lastError != ResourceKeyLoader.GetValue(304) && !success)
@@ -308,13 +315,21 @@ namespace Singletons
             {
                 throw new ArgumentException();
             }
-            // Pinned for the native write and freed before the result is checked.
+            // Pinned for the native write and freed before the result is checked, or when
+            // GetDeviceHandle throws.
             GCHandle handle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
             uint bytesWritten;
-            IntPtr address = handle.AddrOfPinnedObject();
-            address = new IntPtr(address.ToInt64() + offset);
-            bool success = WinUsbApi.WritePipe(this.device.GetDeviceHandle(), (byte)(this.pipeId | ResourceKeyLoader.GetValue(336)), address, (uint)count, out bytesWritten, IntPtr.Zero);
-            handle.Free();
+            bool success;
+            try
+            {
+                IntPtr address = handle.AddrOfPinnedObject();
+                address = new IntPtr(address.ToInt64() + offset);
+                success = WinUsbApi.WritePipe(this.device.GetDeviceHandle(), (byte)(this.pipeId | ResourceKeyLoader.GetValue(336)), address, (uint)count, out bytesWritten, IntPtr.Zero);
+            }
+            finally
+            {
+                handle.Free();
+            }
             if (!success)
             {
                 throw new Win32Exception();

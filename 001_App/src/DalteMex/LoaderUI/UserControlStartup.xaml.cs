@@ -35,7 +35,7 @@ namespace DalteMex.LoaderUI
         private UsbDeviceMonitor deviceMonitor;
         /// <summary>
         /// This field is static, so one disconnected-notice window is shared by every instance. It
-        /// is reused while set and cleared only by CloseDeviceDisconnectedWarning.
+        /// is reused while set and cleared when that window closes.
         /// </summary>
         private static WindowSmartProDisconnected windowDeviceDisconnected = null;
 
@@ -151,6 +151,9 @@ namespace DalteMex.LoaderUI
             if (windowDeviceDisconnected == null)
             {
                 windowDeviceDisconnected = new WindowSmartProDisconnected();
+                // A closed window can't be shown again, so closing it, by the user too, clears
+                // the field.
+                windowDeviceDisconnected.Closed += delegate { windowDeviceDisconnected = null; };
             }
             windowDeviceDisconnected.Owner = Window.GetWindow(this);
             // Show is modeless, so this returns immediately. Owner is reassigned on every call.
@@ -173,8 +176,8 @@ namespace DalteMex.LoaderUI
             case StartupState.Idle:
                 {
                     rootPanel.IsEnabled = true;
-                    progress.Visibility = Visibility.Visible;
-                    Mouse.OverrideCursor = Cursors.Wait;
+                    progress.Visibility = Visibility.Hidden;
+                    Mouse.OverrideCursor = null;
                     Window.GetWindow(this).TaskbarItemInfo.ProgressState =
                         TaskbarItemProgressState.Normal;
                     Window.GetWindow(this).TaskbarItemInfo.ProgressValue = 0.0;
@@ -184,8 +187,8 @@ namespace DalteMex.LoaderUI
             case StartupState.Active:
                 {
                     rootPanel.IsEnabled = false;
-                    progress.Visibility = Visibility.Hidden;
-                    Mouse.OverrideCursor = null;
+                    progress.Visibility = Visibility.Visible;
+                    Mouse.OverrideCursor = Cursors.Wait;
                     Window.GetWindow(this).TaskbarItemInfo.ProgressState =
                         TaskbarItemProgressState.Indeterminate;
                     break;

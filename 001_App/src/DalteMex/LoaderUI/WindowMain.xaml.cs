@@ -156,6 +156,8 @@ namespace DalteMex.LoaderUI
                         "ko-KR",
                         strUsStateResourcePath + ".img.Koreanflag.tiff"));
             }
+            fontKoreanFirst.Dispose();
+            fontKoreanSecond.Dispose();
 
             System.Drawing.Font fontTaiwanFirst = new System.Drawing.Font(
                 "回復出廠設定", 10f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
@@ -181,6 +183,9 @@ namespace DalteMex.LoaderUI
                         "zh-TW",
                         strUsStateResourcePath + ".img.Zh_TW.tiff"));
             }
+            fontTaiwanFirst.Dispose();
+            fontTaiwanSecond.Dispose();
+            fontTaiwanThird.Dispose();
 
             System.Drawing.Font fontLastFirst = new System.Drawing.Font(
                 "FontName1", 10f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
@@ -189,6 +194,8 @@ namespace DalteMex.LoaderUI
             if (fontLastFirst.Name == "FontName1" ||
                 fontLastSecond.Name == "FontName2")
             {
+                fontLastFirst.Dispose();
+                fontLastSecond.Dispose();
                 _languageList.Add(
                     new LanguageInfo(
                         "Language",
@@ -196,6 +203,8 @@ namespace DalteMex.LoaderUI
                         strUsStateResourcePath + ".img.USstates.tiff"));
                 return;
             }
+            fontLastFirst.Dispose();
+            fontLastSecond.Dispose();
             _languageList.Add(
                 new LanguageInfo(
                     "Language",
@@ -229,10 +238,10 @@ namespace DalteMex.LoaderUI
 
         private void Activate_UserControlMain()
         {
-            // startupControl is shown and mainControl hidden before the notices, which are modal
+            // mainControl is shown and startupControl hidden before the notices, which are modal
             // and block until dismissed.
-            mainControl.Visibility = Visibility.Hidden;
-            startupControl.Visibility = Visibility.Visible;
+            mainControl.Visibility = Visibility.Visible;
+            startupControl.Visibility = Visibility.Hidden;
             mainControl.SetCurrentAppLanguage();
 
             // A flag of 0 from ReadFirmwareVersionAppMode sets firmwareExists. After a successful
