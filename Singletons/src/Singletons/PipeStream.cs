@@ -123,7 +123,7 @@ namespace Singletons
         }
 
         /// <summary>
-        /// Needs CanEPRead. The count comes from ReadSizeHolder.
+        /// Needs CanEPRead. The count is the read packet size.
         /// </summary>
         public int GetBytesAvailable()
         {
@@ -131,7 +131,7 @@ namespace Singletons
             {
                 throw new NotSupportedException();
             }
-            return ReadSizeHolder.GetValue(this);
+            return this.MaxReadPacket;
         }
 
         public int GetBytesPending()
@@ -140,7 +140,7 @@ namespace Singletons
             {
                 throw new NotSupportedException();
             }
-            return InstanceHolder67.GetValue(this);
+            return this.MaxWritePacket;
         }
 
         public int GetPipeId()

@@ -13,19 +13,18 @@ namespace Singletons
         private static readonly byte padding;
 
         /// <summary>
-        /// Both streams are first set to FieldHolder.EmptyStream and then replaced by
-        /// InstanceHolder48.Create(0). upperBound and lowerBound equal int.MaxValue and
-        /// int.MinValue.
+        /// Both streams are first set to EmptyStreamHolder.EmptyStream and then replaced by streams
+        /// of their own.
         /// </summary>
         static ResourceDecryptor()
         {
-            ResourceDecryptor.firstStream = FieldHolder.EmptyStream;
-            ResourceDecryptor.secondStream = FieldHolder.EmptyStream;
-            ResourceDecryptor.upperBound = 2147483647;
-            ResourceDecryptor.lowerBound = -2147483648;
-            ResourceDecryptor.firstStream = InstanceHolder48.Create(0);
-            ResourceDecryptor.secondStream = InstanceHolder48.Create(0);
-            ResourceDecryptor.lockObject = InstanceHolder34.Create();
+            ResourceDecryptor.firstStream = EmptyStreamHolder.EmptyStream;
+            ResourceDecryptor.secondStream = EmptyStreamHolder.EmptyStream;
+            ResourceDecryptor.upperBound = int.MaxValue;
+            ResourceDecryptor.lowerBound = int.MinValue;
+            ResourceDecryptor.firstStream = new MemoryStream(0);
+            ResourceDecryptor.secondStream = new MemoryStream(0);
+            ResourceDecryptor.lockObject = new object();
         }
 
         /// <summary>

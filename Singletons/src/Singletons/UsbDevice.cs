@@ -36,13 +36,13 @@ namespace Singletons
 
         /// <summary>
         /// Every pipe operation passes through here, so a device that was never opened fails with
-        /// the exception from InstanceHolder28.
+        /// InvalidOperationException.
         /// </summary>
         internal IntPtr GetDeviceHandle()
         {
             if (!this.IsHandleValid())
             {
-                throw InstanceHolder28.Create(SecondaryResourceLoader.GetString(38));
+                throw new InvalidOperationException(SecondaryResourceLoader.GetString(38));
             }
             return this.deviceHandle;
         }
@@ -134,8 +134,7 @@ namespace Singletons
         }
 
         /// <summary>
-        /// A caller-supplied formatter takes precedence; otherwise InstanceHolder75 supplies the
-        /// text.
+        /// A caller-supplied formatter takes precedence; otherwise the text is the device path.
         /// </summary>
         public override string ToString()
         {
@@ -143,7 +142,7 @@ namespace Singletons
             {
                 return this.GetMyString(this);
             }
-            return InstanceHolder75.GetText(this);
+            return this.GetDevicePath();
         }
 
         /// <summary>

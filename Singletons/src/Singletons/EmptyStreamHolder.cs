@@ -2,7 +2,7 @@ using System.IO;
 
 namespace Singletons
 {
-    internal sealed class FieldHolder
+    internal sealed class EmptyStreamHolder
     {
         /// <summary>
         /// Shared empty stream that ResourceDecryptor's fields hold until their own streams are made.
