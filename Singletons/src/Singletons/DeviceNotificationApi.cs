@@ -94,7 +94,7 @@ namespace Singletons
             /// Holds the first character of dbcc_name; in a real broadcast the rest of the name
             /// follows this struct in memory.
             /// </summary>
-            public short nameFlags;
+            public short name;
         }
 
         /// <summary>

@@ -68,7 +68,7 @@ namespace Singletons
 
             // Reading Handle forces the window to be created before it is registered for this
             // interface class.
-            notificationHandle = ReservedMarker.UsbNotifyInit(notificationWindow.Handle, guid);
+            notificationHandle = DeviceInterfaceHelper.UsbNotifyInit(notificationWindow.Handle, guid);
             // On zero nothing is subscribed and devices stays null, so GetDevices returns null.
             if (notificationHandle != IntPtr.Zero)
             {
@@ -77,7 +77,7 @@ namespace Singletons
                 deviceCollection = new UsbDeviceCollection(devices);
                 // Devices already present are added without raising DeviceChanged, and each starts
                 // with no open handle.
-                String[] paths = ReservedMarker.FindDev(guid);
+                String[] paths = DeviceInterfaceHelper.FindDev(guid);
                 for (Int32 index = 0; index < paths.Length; index = index + 0x01)
                 {
                     String path = paths[index];

@@ -7,7 +7,7 @@ namespace Singletons
     /// <summary>
     /// The monitor calls UsbNotifyInit and FindDev through this type.
     /// </summary>
-    internal sealed class ReservedMarker
+    internal sealed class DeviceInterfaceHelper
     {
         private const int DeviceTypeInterface = 5;
         private const int DeviceNotifyWindowHandle = 0;
@@ -24,9 +24,9 @@ namespace Singletons
         {
             DeviceNotificationApi.DevBroadcastDeviceInterface filter = new DeviceNotificationApi.DevBroadcastDeviceInterface();
             filter.size = Marshal.SizeOf(filter);
-            filter.deviceType = ReservedMarker.DeviceTypeInterface;
+            filter.deviceType = DeviceInterfaceHelper.DeviceTypeInterface;
             filter.classGuid = guid;
-            return DeviceNotificationApi.RegisterDeviceNotification(window, ref filter, ReservedMarker.DeviceNotifyWindowHandle);
+            return DeviceNotificationApi.RegisterDeviceNotification(window, ref filter, DeviceInterfaceHelper.DeviceNotifyWindowHandle);
         }
 
         /// <summary>
@@ -35,8 +35,8 @@ namespace Singletons
         internal static string[] FindDev(Guid guid)
         {
             List<string> paths = new List<string>();
-            IntPtr deviceInfoSet = DeviceNotificationApi.SetupDiGetClassDevs(ref guid, IntPtr.Zero, IntPtr.Zero, ReservedMarker.DigcfPresent | ReservedMarker.DigcfDeviceInterface);
-            if (deviceInfoSet == ReservedMarker.InvalidHandleValue)
+            IntPtr deviceInfoSet = DeviceNotificationApi.SetupDiGetClassDevs(ref guid, IntPtr.Zero, IntPtr.Zero, DeviceInterfaceHelper.DigcfPresent | DeviceInterfaceHelper.DigcfDeviceInterface);
+            if (deviceInfoSet == DeviceInterfaceHelper.InvalidHandleValue)
             {
                 return paths.ToArray();
             }
@@ -52,7 +52,7 @@ namespace Singletons
                 Marshal.WriteInt32(detailData, IntPtr.Size == 8 ? 8 : DevicePathOffset + Marshal.SystemDefaultCharSize);
                 if (DeviceNotificationApi.SetupDiGetDeviceInterfaceDetail(deviceInfoSet, ref interfaceData, detailData, requiredSize, out requiredSize, IntPtr.Zero))
                 {
-                    paths.Add(Marshal.PtrToStringAuto(new IntPtr(detailData.ToInt64() + ReservedMarker.DevicePathOffset)));
+                    paths.Add(Marshal.PtrToStringAuto(new IntPtr(detailData.ToInt64() + DeviceInterfaceHelper.DevicePathOffset)));
                 }
                 Marshal.FreeHGlobal(detailData);
             }
