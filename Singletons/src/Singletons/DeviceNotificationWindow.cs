@@ -19,15 +19,15 @@ namespace Singletons
         /// </summary>
         public void AddDeviceChangedHandler(EventHandler<DeviceChangeEventArgs> handler)
         {
-            EventHandler<DeviceChangeEventArgs> value = this.deviceChanged;
-            EventHandler<DeviceChangeEventArgs> value2;
+            EventHandler<DeviceChangeEventArgs> current = this.deviceChanged;
+            EventHandler<DeviceChangeEventArgs> expected;
             do
             {
-                value2 = value;
-                EventHandler<DeviceChangeEventArgs> value3 = (EventHandler<DeviceChangeEventArgs>)Delegate.Combine(value2, handler);
-                value = Interlocked.CompareExchange<EventHandler<DeviceChangeEventArgs>>(ref this.deviceChanged, value3, value2);
+                expected = current;
+                EventHandler<DeviceChangeEventArgs> combined = (EventHandler<DeviceChangeEventArgs>)Delegate.Combine(expected, handler);
+                current = Interlocked.CompareExchange<EventHandler<DeviceChangeEventArgs>>(ref this.deviceChanged, combined, expected);
             }
-            while ((object)value != (object)value2);
+            while ((object)current != (object)expected);
         }
 
         /// <summary>
@@ -36,15 +36,15 @@ namespace Singletons
         /// </summary>
         public void RemoveDeviceChangedHandler(EventHandler<DeviceChangeEventArgs> handler)
         {
-            EventHandler<DeviceChangeEventArgs> value = this.deviceChanged;
-            EventHandler<DeviceChangeEventArgs> value2;
+            EventHandler<DeviceChangeEventArgs> current = this.deviceChanged;
+            EventHandler<DeviceChangeEventArgs> expected;
             do
             {
-                value2 = value;
-                EventHandler<DeviceChangeEventArgs> value3 = (EventHandler<DeviceChangeEventArgs>)Delegate.Remove(value2, handler);
-                value = Interlocked.CompareExchange<EventHandler<DeviceChangeEventArgs>>(ref this.deviceChanged, value3, value2);
+                expected = current;
+                EventHandler<DeviceChangeEventArgs> remaining = (EventHandler<DeviceChangeEventArgs>)Delegate.Remove(expected, handler);
+                current = Interlocked.CompareExchange<EventHandler<DeviceChangeEventArgs>>(ref this.deviceChanged, remaining, expected);
             }
-            while ((object)value != (object)value2);
+            while ((object)current != (object)expected);
         }
 
         private const int WmDeviceChange = 0x219;
@@ -58,18 +58,14 @@ namespace Singletons
         {
             if (m.Msg == DeviceNotificationWindow.WmDeviceChange)
             {
-                int num;
-                string text;
-                IntPtr param = m.WParam;
-                num = param.ToInt32();
-                if (num == DeviceNotificationWindow.DbtDeviceArrival || num == DeviceNotificationWindow.DbtDeviceRemoveComplete)
+                int eventType = m.WParam.ToInt32();
+                if (eventType == DeviceNotificationWindow.DbtDeviceArrival || eventType == DeviceNotificationWindow.DbtDeviceRemoveComplete)
                 {
                     if (Marshal.ReadInt32(m.LParam, DeviceNotificationWindow.DeviceTypeOffset) == DeviceNotificationWindow.DbtDevtypDeviceInterface)
                     {
-                        param = m.LParam;
                         // The name is dbcc_name, 28 bytes into lParam, and is read in the
                         // platform's default character set.
-                        text = Marshal.PtrToStringAuto(new IntPtr(param.ToInt64() + DeviceNotificationWindow.NameOffset));
+                        string deviceName = Marshal.PtrToStringAuto(new IntPtr(m.LParam.ToInt64() + DeviceNotificationWindow.NameOffset));
                         // Handlers run synchronously inside WndProc on the window's thread. The
                         // list is read once, so a handler removed meanwhile leaves no null call.
                         EventHandler<DeviceChangeEventArgs> handler = this.deviceChanged;
@@ -77,7 +73,7 @@ namespace Singletons
                         {
                             // DBT_DEVICEARRIVAL is an arrival; DBT_DEVICEREMOVECOMPLETE gives
                             // IsAttach false.
-                            handler(this, new DeviceChangeEventArgs(text, num == DeviceNotificationWindow.DbtDeviceArrival));
+                            handler(this, new DeviceChangeEventArgs(deviceName, eventType == DeviceNotificationWindow.DbtDeviceArrival));
                         }
                     }
                 }

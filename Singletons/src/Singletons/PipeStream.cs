@@ -145,7 +145,7 @@ namespace Singletons
 
         public int GetPipeId()
         {
-            return (int)this.pipeId;
+            return this.pipeId;
         }
 
         /// <summary>
@@ -336,7 +336,7 @@ namespace Singletons
             }
             // A short write throws. For example, 64 requested and 60 sent raises IOException even
             // though those 60 bytes already went out.
-            if ((long)(ulong)bytesWritten != count)
+            if (bytesWritten != count)
             {
                 throw new IOException();
             }

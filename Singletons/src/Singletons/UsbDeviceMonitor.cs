@@ -25,28 +25,28 @@ namespace Singletons
         /// </summary>
         public void AddDeviceChangedHandler(EventHandler<DeviceChangeEventArgs> handler)
         {
-            EventHandler<DeviceChangeEventArgs> value = this.deviceChanged;
-            EventHandler<DeviceChangeEventArgs> value2;
+            EventHandler<DeviceChangeEventArgs> current = this.deviceChanged;
+            EventHandler<DeviceChangeEventArgs> expected;
             do
             {
-                value2 = value;
-                EventHandler<DeviceChangeEventArgs> value3 = (EventHandler<DeviceChangeEventArgs>)Delegate.Combine(value2, handler);
-                value = Interlocked.CompareExchange<EventHandler<DeviceChangeEventArgs>>(ref this.deviceChanged, value3, value2);
+                expected = current;
+                EventHandler<DeviceChangeEventArgs> combined = (EventHandler<DeviceChangeEventArgs>)Delegate.Combine(expected, handler);
+                current = Interlocked.CompareExchange<EventHandler<DeviceChangeEventArgs>>(ref this.deviceChanged, combined, expected);
             }
-            while ((object)value != (object)value2);
+            while ((object)current != (object)expected);
         }
 
         public void RemoveDeviceChangedHandler(EventHandler<DeviceChangeEventArgs> handler)
         {
-            EventHandler<DeviceChangeEventArgs> value = this.deviceChanged;
-            EventHandler<DeviceChangeEventArgs> value2;
+            EventHandler<DeviceChangeEventArgs> current = this.deviceChanged;
+            EventHandler<DeviceChangeEventArgs> expected;
             do
             {
-                value2 = value;
-                EventHandler<DeviceChangeEventArgs> value3 = (EventHandler<DeviceChangeEventArgs>)Delegate.Remove(value2, handler);
-                value = Interlocked.CompareExchange<EventHandler<DeviceChangeEventArgs>>(ref this.deviceChanged, value3, value2);
+                expected = current;
+                EventHandler<DeviceChangeEventArgs> remaining = (EventHandler<DeviceChangeEventArgs>)Delegate.Remove(expected, handler);
+                current = Interlocked.CompareExchange<EventHandler<DeviceChangeEventArgs>>(ref this.deviceChanged, remaining, expected);
             }
-            while ((object)value != (object)value2);
+            while ((object)current != (object)expected);
         }
 
         /// <summary>
@@ -77,12 +77,10 @@ namespace Singletons
                 deviceCollection = new UsbDeviceCollection(devices);
                 // Devices already present are added without raising DeviceChanged, and each starts
                 // with no open handle.
-                String[] paths = DeviceInterfaceHelper.FindDev(guid);
-                for (Int32 index = 0; index < paths.Length; index = index + 0x01)
+                string[] paths = DeviceInterfaceHelper.FindDev(guid);
+                for (int index = 0; index < paths.Length; index++)
                 {
-                    String path = paths[index];
-                    Collection<UsbDevice> collection = devices;
-                    collection.Add(new UsbDevice(path));
+                    devices.Add(new UsbDevice(paths[index]));
                 }
             }
         }
