@@ -30,7 +30,7 @@ namespace DalteMex.LoaderUI
 
         private StartupState state;
         private AppSettingsProvider settings;
-        private RegistrationData sd;
+        private RegistrationData registrationData;
         private WindowRebootingPleaseWait windowRebootingDialog;
         private UsbDeviceMonitor deviceMonitor;
         /// <summary>
@@ -52,8 +52,8 @@ namespace DalteMex.LoaderUI
         private void Window_Select(string appParam)
         {
             ChangeState(StartupState.Active);
-            sd = BootloaderData.RegData;
-            sd.AppParam = appParam;
+            registrationData = BootloaderData.RegData;
+            registrationData.AppParam = appParam;
             RaiseDeviceSelectedEvent();
             ChangeState(StartupState.Idle);
         }
@@ -103,10 +103,9 @@ namespace DalteMex.LoaderUI
 
         private void BeginShowRebootingDialog(bool show)
         {
-            Action action = new Action(ShowRebootingDialog);
             // BeginInvoke is used because ShowRebootingDialog blocks in ShowDialog. The caller
             // returns at once instead of waiting for the dialog to close.
-            Dispatcher.BeginInvoke(action);
+            Dispatcher.BeginInvoke(new Action(ShowRebootingDialog));
         }
 
         private void BeginCloseRebootingDialog()
@@ -134,7 +133,7 @@ namespace DalteMex.LoaderUI
         {
             windowRebootingDialog = new WindowRebootingPleaseWait();
             windowRebootingDialog.Owner = Window.GetWindow(this);
-            bool? res = windowRebootingDialog.ShowDialog();
+            windowRebootingDialog.ShowDialog();
         }
 
         private void CloseRebootingDialog()

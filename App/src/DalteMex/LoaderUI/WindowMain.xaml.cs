@@ -40,7 +40,7 @@ namespace DalteMex.LoaderUI
             _languageList = new List<LanguageInfo>();
             // LanguageList is a plain List with no change notifications, so it is filled before
             // InitializeComponent sets up the ItemsSource binding.
-            InitializeLongList();
+            InitializeLanguageList();
             InitializeComponent();
 
             UsbInterfaceBootloader.LogWritingStartup(AppPaths.PATH0140_LOGS, AppVersion);
@@ -60,9 +60,9 @@ namespace DalteMex.LoaderUI
             IntializeLanguageCombo();
         }
 
-        private void InitializeLongList()
+        private void InitializeLanguageList()
         {
-            string strUsStateResourcePath = "DalteMex.LoaderUI";
+            string resourceNamespace = "DalteMex.LoaderUI";
             // English (US) must stay first, because IntializeLanguageCombo falls back to index 0.
             // Resource names are namespace + ".img." + file, e.g.
             // "DalteMex.LoaderUI.img.USstates.tiff".
@@ -70,70 +70,70 @@ namespace DalteMex.LoaderUI
                 new LanguageInfo(
                     "English (US)",
                     "en-US",
-                    strUsStateResourcePath + ".img.USstates.tiff"));
+                    resourceNamespace + ".img.USstates.tiff"));
 
             _languageList.Add(
                 new LanguageInfo(
                    "French",
                     "fr-FR",
-                    strUsStateResourcePath + ".img.FrEnflag.tiff"));
+                    resourceNamespace + ".img.FrEnflag.tiff"));
 
             _languageList.Add(
                 new LanguageInfo(
                     "German",
                     "de-DE",
-                    strUsStateResourcePath + ".img.DEflag.tiff"));
+                    resourceNamespace + ".img.DEflag.tiff"));
 
             _languageList.Add(
                 new LanguageInfo(
                     "Spanish",
                     "es-ES",
-                    strUsStateResourcePath + ".img.ESflag.tiff"));
+                    resourceNamespace + ".img.ESflag.tiff"));
 
             _languageList.Add(
                 new LanguageInfo(
                     "Italian",
                     "it-IT",
-                    strUsStateResourcePath + ".img.ITAflag.tiff"));
+                    resourceNamespace + ".img.ITAflag.tiff"));
 
             _languageList.Add(
                 new LanguageInfo(
                     "Dutch",
                     "nl-NL",
-                    strUsStateResourcePath + ".img.Dutchflag.tiff"));
+                    resourceNamespace + ".img.Dutchflag.tiff"));
 
             _languageList.Add(
                 new LanguageInfo(
                     "Portuguese",
                     "pt-PT",
-                    strUsStateResourcePath + ".img.Portu.tiff"));
+                    resourceNamespace + ".img.Portu.tiff"));
 
             _languageList.Add(
                 new LanguageInfo(
                     "Polish",
                     "pl-PL",
-                    strUsStateResourcePath + ".img.Polish.tiff"));
+                    resourceNamespace + ".img.Polish.tiff"));
 
             _languageList.Add(
                 new LanguageInfo(
                     "Chinese (simplified)",
                     "zh-CN",
-                    strUsStateResourcePath + ".img.Zhflag.tiff"));
+                    resourceNamespace + ".img.Zhflag.tiff"));
             _languageList.Add(
                 new LanguageInfo(
                     "Japanese",
                     "ja-JP",
-                    strUsStateResourcePath + ".img.Jpanflag.tiff"));
+                    resourceNamespace + ".img.Jpanflag.tiff"));
             _languageList.Add(
                 new LanguageInfo(
                     "Russian",
                     "ru-RU",
-                    strUsStateResourcePath + ".img.Russian.tiff"));
+                    resourceNamespace + ".img.Russian.tiff"));
             _languageList.Add(
                 new LanguageInfo(
                     "Greek",
                     "el-GR",
-                    strUsStateResourcePath + ".img.ell.tiff"));
+                    resourceNamespace + ".img.ell.tiff"));
 
             System.Drawing.Font fontKoreanFirst = new System.Drawing.Font(
                 "戻る", 10f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
@@ -146,7 +146,7 @@ namespace DalteMex.LoaderUI
                     new LanguageInfo(
                         "Korean",
                         "ko-KR",
-                        strUsStateResourcePath + ".img.Koreanflag.tiff"));
+                        resourceNamespace + ".img.Koreanflag.tiff"));
             }
             else
             {
@@ -154,7 +154,7 @@ namespace DalteMex.LoaderUI
                     new LanguageInfo(
                         "Korean",
                         "ko-KR",
-                        strUsStateResourcePath + ".img.Koreanflag.tiff"));
+                        resourceNamespace + ".img.Koreanflag.tiff"));
             }
             fontKoreanFirst.Dispose();
             fontKoreanSecond.Dispose();
@@ -173,7 +173,7 @@ namespace DalteMex.LoaderUI
                     new LanguageInfo(
                         "Chinese (traditional)",
                         "zh-TW",
-                        strUsStateResourcePath + ".img.Zh_TW.tiff"));
+                        resourceNamespace + ".img.Zh_TW.tiff"));
             }
             else
             {
@@ -181,7 +181,7 @@ namespace DalteMex.LoaderUI
                     new LanguageInfo(
                         "Chinese (traditional)",
                         "zh-TW",
-                        strUsStateResourcePath + ".img.Zh_TW.tiff"));
+                        resourceNamespace + ".img.Zh_TW.tiff"));
             }
             fontTaiwanFirst.Dispose();
             fontTaiwanSecond.Dispose();
@@ -200,7 +200,7 @@ namespace DalteMex.LoaderUI
                     new LanguageInfo(
                         "Language",
                         "en-US",
-                        strUsStateResourcePath + ".img.USstates.tiff"));
+                        resourceNamespace + ".img.USstates.tiff"));
                 return;
             }
             fontLastFirst.Dispose();
@@ -209,7 +209,7 @@ namespace DalteMex.LoaderUI
                 new LanguageInfo(
                     "Language",
                     "en-US",
-                    strUsStateResourcePath + ".img.USstates.tiff"));
+                    resourceNamespace + ".img.USstates.tiff"));
         }
 
         private void IntializeLanguageCombo()
@@ -285,7 +285,7 @@ namespace DalteMex.LoaderUI
                              Properties.Strings.Title_AppUpdate,
                              Properties.Strings.Error_OldAppVersion, true);
                         dialog.Owner = Window.GetWindow(this);
-                        bool? res = dialog.ShowDialog();
+                        dialog.ShowDialog();
                     }
                     else
                     {
@@ -294,7 +294,7 @@ namespace DalteMex.LoaderUI
                                 Properties.Strings.Title_AppUpdate,
                                 Properties.Strings.Str_Error_OldAppVersion, false);
                         dialog.Owner = Window.GetWindow(this);
-                        bool? res = dialog.ShowDialog();
+                        dialog.ShowDialog();
                     }
                 }
             }
@@ -323,7 +323,7 @@ namespace DalteMex.LoaderUI
                         Properties.Strings.Title_AppUpdate,
                         Properties.Strings.Error_OldFirmwareVersion, true);
                     dialog.Owner = Window.GetWindow(this);
-                    bool? res = dialog.ShowDialog();
+                    dialog.ShowDialog();
                 }
                 else
                 {
@@ -332,7 +332,7 @@ namespace DalteMex.LoaderUI
                         Properties.Strings.Title_AppUpdate,
                         Properties.Strings.Str_Error_OldFirmwareVersion, false);
                     dialog.Owner = Window.GetWindow(this);
-                    bool? res = dialog.ShowDialog();
+                    dialog.ShowDialog();
                 }
             }
             else if (AppSettingsProvider.Default.ExitReason.Equals(ExitReason.OLD_APP) ||
@@ -356,7 +356,7 @@ namespace DalteMex.LoaderUI
                             Properties.Strings.Title_AppUpdate,
                             Properties.Strings.Error_OldAppVersion, true);
                     dialog.Owner = Window.GetWindow(this);
-                    bool? res = dialog.ShowDialog();
+                    dialog.ShowDialog();
                 }
                 else
                 {
@@ -365,7 +365,7 @@ namespace DalteMex.LoaderUI
                            Properties.Strings.Title_AppUpdate,
                            Properties.Strings.Str_Error_OldAppVersion, false);
                     dialog.Owner = Window.GetWindow(this);
-                    bool? res = dialog.ShowDialog();
+                    dialog.ShowDialog();
                 }
             }
         }
@@ -382,25 +382,25 @@ namespace DalteMex.LoaderUI
             }));
 
             startupControl.SetProgressVisible(true);
-            WindowCheckServerDialog cutmessageBoxDialog = new WindowCheckServerDialog();
-            cutmessageBoxDialog.Owner = Window.GetWindow(this);
+            WindowCheckServerDialog checkServerDialog = new WindowCheckServerDialog();
+            checkServerDialog.Owner = Window.GetWindow(this);
             // This blocks until the server-check dialog closes.
-            bool? res = cutmessageBoxDialog.ShowDialog();
+            checkServerDialog.ShowDialog();
 
             // Anything but true, including null from closing the dialog window, takes this branch.
-            if (cutmessageBoxDialog.DialogResult != true)
+            if (checkServerDialog.DialogResult != true)
             {
                 startupControl.SetProgressVisible(false);
                 Activate_UserControlMain();
             }
-            else if (cutmessageBoxDialog.IsServerDLLVersionCheckFailed())
+            else if (checkServerDialog.IsServerDLLVersionCheckFailed())
             {
                 WindowMessageBoxDialog dialog =
                     new WindowMessageBoxDialog(
                         Properties.Strings.Title_AppUpdate,
                         Properties.Strings.Str_Error_AppUpdateRequired, false);
                 dialog.Owner = Window.GetWindow(this);
-                bool? resAppversioncheck = dialog.ShowDialog();
+                dialog.ShowDialog();
                 // Only an explicit false exits. True, or null from closing the window, carries on
                 // to the notices.
                 if (dialog.DialogResult == false)
@@ -438,7 +438,7 @@ namespace DalteMex.LoaderUI
                 // Settings are saved before the temp serial port is deleted; if Save throws, the
                 // delete is skipped. e.Cancel is never set, so closing always proceeds.
                 AppSettingsProvider.Save();
-                bool deleteSucceded = SessionProvider.DeleteTempSerialPort();
+                SessionProvider.DeleteTempSerialPort();
             }
             catch { /* don't do anything more in this */ }
         }
