@@ -49,17 +49,17 @@ namespace Singletons.Tests
         [Fact]
         public void StartupIsLoggedInTheLogFolder()
         {
-            if (Directory.Exists(AppPaths.PATH0140_LOGS))
+            if (Directory.Exists(AppPaths.PATH_LOGS))
             {
-                Directory.Delete(AppPaths.PATH0140_LOGS, true);
+                Directory.Delete(AppPaths.PATH_LOGS, true);
             }
-            UsbInterfaceBootloader.LogWritingStartup(AppPaths.PATH0140_LOGS, "2.4.1");
+            UsbInterfaceBootloader.LogWritingStartup(AppPaths.PATH_LOGS, "2.4.1");
             UsbInterfaceBootloader.LogWritingStartup(this, AppPaths.FILE);
             UsbInterfaceBootloader.LogWritingStartup(this, AppPaths.UPDATE);
 
-            Assert.Contains("version 2.4.1", File.ReadAllText(Path.Combine(AppPaths.PATH0140_LOGS, "Loader.log")));
-            Assert.Contains(typeof(LoaderAppLayerTests).FullName + " started", File.ReadAllText(Path.Combine(AppPaths.PATH0140_LOGS, AppPaths.FILE)));
-            Assert.Contains(typeof(LoaderAppLayerTests).FullName + " started", File.ReadAllText(Path.Combine(AppPaths.PATH0140_LOGS, AppPaths.UPDATE)));
+            Assert.Contains("version 2.4.1", File.ReadAllText(Path.Combine(AppPaths.PATH_LOGS, "Loader.log")));
+            Assert.Contains(typeof(LoaderAppLayerTests).FullName + " started", File.ReadAllText(Path.Combine(AppPaths.PATH_LOGS, AppPaths.FILE)));
+            Assert.Contains(typeof(LoaderAppLayerTests).FullName + " started", File.ReadAllText(Path.Combine(AppPaths.PATH_LOGS, AppPaths.UPDATE)));
         }
 
         [Fact]

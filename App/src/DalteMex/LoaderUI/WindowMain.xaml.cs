@@ -43,7 +43,7 @@ namespace DalteMex.LoaderUI
             InitializeLanguageList();
             InitializeComponent();
 
-            UsbInterfaceBootloader.LogWritingStartup(AppPaths.PATH0140_LOGS, AppVersion);
+            UsbInterfaceBootloader.LogWritingStartup(AppPaths.PATH_LOGS, AppVersion);
             UsbInterfaceBootloader.LogWritingStartup(this, AppPaths.FILE);
             UsbInterfaceBootloader.LogWritingStartup(this, AppPaths.FUNC);
             UsbInterfaceBootloader.LogWritingStartup(this, AppPaths.MODEL);

@@ -24,7 +24,7 @@ namespace DalteMex.LoaderAppLayer
         /// <summary>
         /// The log folder, under the program's folder.
         /// </summary>
-        public static readonly string PATH0140_LOGS = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs");
+        public static readonly string PATH_LOGS = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs");
 
         /// <summary>
         /// The folder of the assembly that defines the owner's type.

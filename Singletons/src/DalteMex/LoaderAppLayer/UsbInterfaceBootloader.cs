@@ -4,7 +4,7 @@ using System.IO;
 namespace DalteMex.LoaderAppLayer
 {
     /// <summary>
-    /// Writes the loader's startup lines into the logs of AppPaths.PATH0140_LOGS.
+    /// Writes the loader's startup lines into the logs of AppPaths.PATH_LOGS.
     /// </summary>
     public sealed class UsbInterfaceBootloader
     {
@@ -25,7 +25,7 @@ namespace DalteMex.LoaderAppLayer
         /// </summary>
         public static void LogWritingStartup(object owner, string logName)
         {
-            File.AppendAllText(Path.Combine(AppPaths.PATH0140_LOGS, logName), string.Format("{0:yyyy-MM-dd HH:mm:ss} {1} started{2}", DateTime.Now, owner.GetType().FullName, Environment.NewLine));
+            File.AppendAllText(Path.Combine(AppPaths.PATH_LOGS, logName), string.Format("{0:yyyy-MM-dd HH:mm:ss} {1} started{2}", DateTime.Now, owner.GetType().FullName, Environment.NewLine));
         }
     }
 }
